@@ -149,8 +149,8 @@ namespace System.Windows.ExtControls
         /// <summary>
         /// Starting values that the first resize is compared against.
         /// </summary>
-        private Int32 _segmentCharacterWidth = 40;
-        private Int32 _segmentCharacterHeight = 80;
+        private Int32 _segmentCharacterWidth = 0;
+        private Int32 _segmentCharacterHeight = 0;
 
         /// <summary>
         /// The segments are built in code, not XAML, and added to the canvas declared in the XAML.
