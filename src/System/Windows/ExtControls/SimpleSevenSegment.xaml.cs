@@ -557,7 +557,7 @@ namespace System.Windows.ExtControls
                     break;
                 case 'C':
                 case 'c':
-                    this._segmentFlags.Set(true, false, true, false, true, false, true);
+                    this._segmentFlags.Set(true, false, true, true, false, true, false);
                     break;
                 case 'D':
                 case 'd':
@@ -581,11 +581,11 @@ namespace System.Windows.ExtControls
                     break;
                 case 'I':
                 case 'i':
-                    this._segmentFlags.Set(false, false, false, false, false, true, true);
+                    this._segmentFlags.Set(false, false, false, false, true, false, true);
                     break;
                 case 'J':
                 case 'j':
-                    this._segmentFlags.Set(false, false, true, false, false, true, true);
+                    this._segmentFlags.Set(false, false, true, false, true, false, true);
                     break;
                 case 'K':
                 case 'k':
@@ -593,7 +593,7 @@ namespace System.Windows.ExtControls
                     break;
                 case 'L':
                 case 'l':
-                    this._segmentFlags.Set(false, false, true, true, true, false, false);
+                    this._segmentFlags.Set(false, false, true, true, false, true, false);
                     break;
                 case 'M':
                 case 'm':
@@ -625,19 +625,19 @@ namespace System.Windows.ExtControls
                     break;
                 case 'T':
                 case 't':
-                    this._segmentFlags.Set(true, false, false, false, false, true, true);
+                    this._segmentFlags.Set(true, false, false, false, true, false, true);
                     break;
                 case 'U':
                 case 'u':
-                    this._segmentFlags.Set(false, true, true, true, true, true, true);
+                    this._segmentFlags.Set(false, false, true, true, true, true, true);
                     break;
                 case 'V':
                 case 'v':
-                    this._segmentFlags.Set(false, true, true, true, true, true, true);
+                    this._segmentFlags.Set(false, false, true, true, true, true, true);
                     break;
                 case 'W':
                 case 'w':
-                    this._segmentFlags.Set(false, true, true, true, true, true, true);
+                    this._segmentFlags.Set(false, false, true, true, true, true, true);
                     break;
                 case 'X':
                 case 'x':
@@ -645,7 +645,7 @@ namespace System.Windows.ExtControls
                     break;
                 case 'Y':
                 case 'y':
-                    this._segmentFlags.Set(false, true, false, true, false, true, true);
+                    this._segmentFlags.Set(false, true, false, true, true, false, true);
                     break;
                 case 'Z':
                 case 'z':
