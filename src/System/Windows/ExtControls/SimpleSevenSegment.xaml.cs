@@ -122,7 +122,7 @@ namespace System.Windows.ExtControls
             "DisplayCharacter",
             typeof(char),
             typeof(SimpleSevenSegment),
-            new FrameworkPropertyMetadata((char) ' ',
+            new FrameworkPropertyMetadata(' ',
             FrameworkPropertyMetadataOptions.AffectsRender,
             new PropertyChangedCallback(SimpleSevenSegment.CharacterChanged)));
 
